@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Block with no content.
+/// </summary>
+public class EmptyBlock : Block
+{
+
+    public EmptyBlock()
+        : base(false)
+    {
+
+    }
+
+    protected override void Generate()
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class GUIScoreText : MonoBehaviour
+{
+		private UnityEngine.UI.Text t;
+
+		// Use this for initialization
+		void Start ()
+		{
+				t = gameObject.GetComponent<UnityEngine.UI.Text> ();
+		}
+
+		// Use this method to update the score text
+		public void updateScoreText (int score)
+		{
+				string scoreTxt = "" + score;
+				t.text = ""+scoreTxt;
+		}
+}

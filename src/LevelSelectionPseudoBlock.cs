@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds exactly two camera rings, at z 35 and 45, with rotations 30 and 60.
+/// </summary>
+public class LevelSelectionPseudoBlock : Block
+{
+    public LevelSelectionPseudoBlock()
+        : base(false)
+    {
+
+    }
+
+    protected override void Generate()
+    {
+        float spacing = 10;
+        float angle = 30;
+        int level = 6;
+        int curSpawnerIndex = 0;
+        for (float z = 35; z < 60 - spacing / 2; z += spacing)
+        {
+            Factory.buildCameraRing(z, level, angle);
+            angle += 30;
+            ++curSpawnerIndex;
+            // The break caps the output at two rings even though the loop bound would allow z 55.
+            if (curSpawnerIndex > 1)
+            {
+                break;
+            }
+        }
+    }
+}
