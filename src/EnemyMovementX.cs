@@ -6,7 +6,7 @@ public class EnemyMovementX : ShipMovementBase
 {
 		public SortedList<float, TCoord2D> coords = new SortedList<float, TCoord2D> ();
 
-		public void AddCoord (float z, float rot, int level)
+		public void AddCoord (float z, float rot, int level = 1)
 		{
 				if (coords.ContainsKey (z)) {
 						coords [z] = new TCoord2D (rot, level);

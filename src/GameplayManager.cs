@@ -109,7 +109,7 @@ public class GameplayManager : MonoBehaviour {
 		}
 
 		//speups game a little in case of slower fingers and slowing down
-		if(ControlsManager.instance.getControlMode() == ControlsManager.ControlMode.fingers) {
+		if(ControlsManager.instance.getControlMode() == ControlsManager.ControlMode.butt) {
 			ship_controller.useSlowerForwardSpeed = true;
 		}
 		else {

@@ -16,7 +16,7 @@ public class ShipMovementBase : MonoBehaviour {
 
     protected SmoothTransient radius = new SmoothTransient(maxRadius, maxRadius * 3);
 
-	protected void Update () {
+	protected virtual void Update () {
 
         // Cleared every frame so the flag is true only while one of the transients is still
         // advancing.

@@ -37,7 +37,7 @@ public class controllsButton : MonoBehaviour
 				} else {
 						setFlyButtonElements (false);
 				}
-				if (ControlsManager.instance.getControlMode () == ControlMode.Accelerometer) {
+				if (ControlsManager.instance.getControlMode () == ControlsManager.ControlMode.akc) {
 						setFlyButtonElements (false);
 						setTurnButtonElements (false);
 						accelerometerInput.enabled = true;

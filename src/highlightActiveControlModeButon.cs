@@ -31,7 +31,7 @@ public class highlightActiveControlModeButon : MonoBehaviour
 		public void setSprites ()
 		{
 				// Any mode other than Accelerometer highlights ButtonButt.
-				if (ControlsManager.instance.getControlMode () == ControlMode.Accelerometer) {
+				if (ControlsManager.instance.getControlMode () == ControlsManager.ControlMode.akc) {
 						buttonA.GetComponent<UnityEngine.UI.Image> ().sprite = spriteAhighlighted;
 						buttonB.GetComponent<UnityEngine.UI.Image> ().sprite = spriteB;
 				} else {
