@@ -20,6 +20,8 @@ public class ControlsManager : MonoBehaviour {
 			throw new SingletonAlreadyInstantiatedException();
 		instance = this;
 	}
+
+	void OnDestroy() { if (instance == this) instance = null; }
 	
 	// Use this for initialization
 	void Start () {

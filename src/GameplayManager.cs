@@ -27,12 +27,13 @@ public class GameplayManager : MonoBehaviour {
 
 	void Awake () {
 		if (instance != null) {
-			// The static field is never cleared, so a scene reload would throw here unless
-			// instance is reset somewhere else.
+			// OnDestroy clears the field, so only a second live instance throws.
 			throw new SingletonAlreadyInstantiatedException ();
 		}
 		GameplayManager.instance = this;
 	}
+
+	void OnDestroy () { if (instance == this) instance = null; }
 
 	// Use this for initialization
 	void Start () {

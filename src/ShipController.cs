@@ -80,6 +80,8 @@ public class ShipController : ShipMovementBase
         instance = this;
     }
 
+    void OnDestroy() { if (instance == this) instance = null; }
+
     public float zDistance
     {
         get { return transform.position.z; }

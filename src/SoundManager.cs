@@ -25,6 +25,8 @@ public class SoundManager : MonoBehaviour
         instance = this;
     }
 
+    void OnDestroy() { if (instance == this) instance = null; }
+
     // Use this for initialization
     void Start()
     {

@@ -133,8 +133,10 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			if (type == typeof(RectTransform) && !(transform is RectTransform)) {
-				RectTransform rt = new RectTransform();
-				rt.owner = this;
+				Transform old = transform;
+				RectTransform rt = new RectTransform { owner = this, localPos = old.localPos, localRot = old.localRot, localScl = old.localScl, parentTransform = old.parentTransform, children = old.children };
+				if (old.parentTransform != null) old.parentTransform.children[old.parentTransform.children.IndexOf(old)] = rt;
+				foreach (Transform child in rt.children) child.parentTransform = rt;
 				components[0] = rt;
 				return rt;
 			}
