@@ -17,10 +17,7 @@ public static class Host
 
 	public static void Run(string scene, TextReader input, TextWriter output)
 	{
-		Engine.Reset();
-		Engine.Output = output.WriteLine;
-		Scenes.Register();
-		Engine.LoadScene(scene);
+		Start(scene, output);
 		string line;
 		while (!Engine.QuitRequested && (line = input.ReadLine()) != null) {
 			line = line.Trim();
@@ -29,12 +26,21 @@ public static class Host
 		}
 	}
 
+	/// <summary>A fresh engine with the scenes registered, at this scene.</summary>
+	public static void Start(string scene, TextWriter output)
+	{
+		Engine.Reset();
+		Engine.Output = output.WriteLine;
+		Scenes.Register();
+		Engine.LoadScene(scene);
+	}
+
 	static void Frames(int n)
 	{
 		for (int i = 0; i < n && !Engine.QuitRequested; i++) Engine.Step();
 	}
 
-	static void Command(string line, TextWriter output)
+	public static void Command(string line, TextWriter output)
 	{
 		string[] words = line.Split(new[] { ' ' }, 2);
 		string arg = words.Length > 1 ? words[1] : "";
