@@ -13,8 +13,8 @@ public class ShipHealthManager : MonoBehaviour
 
     public static ShipHealthManager instance { get; private set; }
 
-    public int shields { get; private set; }
-    public int lifes { get; private set; }
+    public int shields { get; set; }
+    public int lifes { get; set; }
     const int startShields = 10;
     const int startLifes = 3;
     public bool isDead = false;
@@ -22,7 +22,7 @@ public class ShipHealthManager : MonoBehaviour
     public const float voidDistance = 30;
     public const float returnDistance = 33;
 
-    public bool isVoid { get; private set; }
+    public bool isVoid { get; set; }
 
     float voidEnd;
 
