@@ -89,7 +89,7 @@ public static class Host
 		ShipController controller = ship == null ? null : ship.GetComponent<ShipController>();
 		if (controller != null)
 			o.WriteLine(string.Format(CultureInfo.InvariantCulture, "ship z={0:F2} angle={1} level={2}",
-				controller.zDistance, controller.getRotationAngle(), controller.getMovementLevel()));
+				controller.zDistance, Math.Round(ship.transform.eulerAngles.z) % 360, controller.getMovementLevel()));
 	}
 
 	static void ShowTree(Transform t, TextWriter o, string path = "")
