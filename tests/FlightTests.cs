@@ -272,5 +272,9 @@ public class FlightTests : HostTest
 		WaitFor(() => Ship.zDistance > 110);
 		Assert.Contains(cameras, c => c.enabled && c.audio.isPlaying);
 		Assert.DoesNotContain(cameras, c => !c.enabled && c.audio.isPlaying);
+
+		Start("level_selection");
+		Do("wait 2", "press right", "wait 20", "press right", "wait 20");
+		Assert.Equal(60f, GameObject.Find("Number").transform.eulerAngles.z, 1);
 	}
 }

@@ -32,7 +32,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material current;
-		public bool enabled { get; set; } = true;
 		public Material material { get { return current ?? (current = new Material()); } set { current = value; } }
 	}
 
