@@ -26,13 +26,14 @@ public static class Host
 		}
 	}
 
-	/// <summary>A fresh engine with the scenes registered, at this scene.</summary>
+	/// <summary>A fresh engine with the scenes registered, at this scene, after its first frame.</summary>
 	public static void Start(string scene, TextWriter output)
 	{
 		Engine.Reset();
 		Engine.Output = output.WriteLine;
 		Scenes.Register();
 		Engine.LoadScene(scene);
+		Frames(1);
 	}
 
 	static void Frames(int n)
@@ -56,7 +57,7 @@ public static class Host
 				} else {
 					GUI.Click(arg);
 				}
-				Frames(1);
+				Frames(2);
 				break;
 			case "touch": Engine.Pointer(GameObject.Find(arg), true); break;
 			case "untouch": Engine.Pointer(GameObject.Find(arg), false); break;

@@ -121,8 +121,7 @@ public class MenuTests : HostTest
 		LevelManager.lockAllLevels();
 		Do("wait 2", "click ButtonPlay", "wait 2", "press i", "press x", "press d", "press k", "press f", "press a");
 		Assert.True(LevelManager.isLevelLocked("level7"));
-		Do("click ButtonUnlock");
+		Assert.Contains("Generating <name:evels/selectionLevel", Do("click ButtonUnlock"));
 		Assert.False(LevelManager.isLevelLocked("level7"));
-		Assert.Contains("Generating <name:evels/selectionLevel", Do("wait 2"));
 	}
 }
