@@ -19,9 +19,11 @@ public class CameraZoom : MonoBehaviour {
     private static float lastTimePlayed;
     
     private bool triggered;
+    private float basePitch;
 
     void Awake()
     {
+        basePitch = audio.pitch;
         // Only 65% of instances stay active; the others never play.
         if(Random.Range(0.0f, 1.0f) >= probability) { enabled = false; }
     }
@@ -64,9 +66,8 @@ public class CameraZoom : MonoBehaviour {
         if (audioPlayedCount >= maxPlaysPerBatch) { return; }
         ++audioPlayedCount;
         lastTimePlayed = Time.time;
-        // The pitch factor multiplies onto the current value, so it builds up across successive
-        // plays.
-        audio.pitch *= Random.Range(0.95f, 1.05f);
+        // Each play varies the pitch around the value the object started with.
+        audio.pitch = basePitch * Random.Range(0.95f, 1.05f);
         audio.Play();
     }
 }

@@ -124,10 +124,12 @@ public class GameplayManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Shows the fail screen with bonus points added, but never sets wasWin, so a win is still
-	/// possible while time runs slowly.
+	/// Shows the fail screen with bonus points added. It sets wasWin too, so Update cannot also
+	/// win the level while time runs slowly.
 	/// </summary>
 	public void levelFail() {
+
+		wasWin = true;
 
 		//level is over end - GAME IS PREVERRED!
 		//slow down time...

@@ -96,9 +96,9 @@ public class LevelInfo :System.IEquatable<LevelInfo> {
 			
 			//for every block (type1, type2, ....) in metablock get block difficulty and block type
 			System.Xml.XmlNodeList children = metablockNode.ChildNodes;
-			// Every child node is read as a block, so comments or whitespace nodes inside a
-			// metablock would throw.
+			// Only element children are blocks; comments and other nodes are skipped.
 			foreach (System.Xml.XmlNode childNode in children) {
+				if (childNode.NodeType != System.Xml.XmlNodeType.Element) continue;
 				//parse difficulty in xml
 				string diffStr = childNode.SelectSingleNode("@difficulty").Value;
 				int diffInt = XmlConvert.ToInt32(diffStr);

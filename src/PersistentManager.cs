@@ -13,8 +13,14 @@ public static class PersistentManager
 
     public static void LoadShipHealthManager()
     {
-        // The loaded object is discarded, so nothing is restored from it.
+        // Only shields and lives are restored; the dead and void states belong to the ship's
+        // current flight.
         var manager = PersistentManager.Load<ShipHealthManager>("/savedShipHealthManager.gd");
+        if (manager != null)
+        {
+            ShipHealthManager.instance.shields = manager.shields;
+            ShipHealthManager.instance.lifes = manager.lifes;
+        }
     }
 
     private static void Save(object objToSave, string fileName)
@@ -39,10 +45,16 @@ public static class PersistentManager
             // Turning off the resolver keeps external entities in the file from being fetched.
             settings.XmlResolver = null;
             XmlReader reader = XmlReader.Create(file, settings);
-            T toBeLoaded = (T)serializer.Deserialize(reader);
-            reader.Close();
-            file.Close();
-            return toBeLoaded;
+            try
+            {
+                T toBeLoaded = (T)serializer.Deserialize(reader);
+                return toBeLoaded;
+            }
+            finally
+            {
+                reader.Close();
+                file.Close();
+            }
 
         }
 

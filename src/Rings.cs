@@ -95,8 +95,8 @@ public class Rings : Block
 		float rot1 = Random.Range(0,12) * 30;
 		AddObstacle("03b", pos, rot1);
 		// The arm sits 90 to 270 degrees from the strut (3..9 steps of 30), so the two never share
-		// an angle.
-		float rot2 = rot1 + Random.Range(3,10) * 30;
+		// an angle; kept below 360 so setPath can match it against enemy angles.
+		float rot2 = (rot1 + Random.Range(3,10) * 30) % 360;
 		AddObstacle("03b_arm", pos, rot2);
 		return new ObstacleParams(ObstacleType.Strut, (int)rot1, (int)rot2);
 	}

@@ -87,7 +87,7 @@ public class RingsAndEnemies : Block
 	{
 		float rot1 = Random.Range(0,12) * 30;
 		AddObstacle("03b", pos, rot1);
-		float rot2 = rot1 + Random.Range(3,10) * 30;
+		float rot2 = (rot1 + Random.Range(3,10) * 30) % 360;
 		AddObstacle("03b_arm", pos, rot2);
 		return new ObstacleParams(ObstacleType.Strut, (int)rot1, (int)rot2);
 	}

@@ -329,8 +329,6 @@ public class ShipController : ShipMovementBase
             return;
         }
 
-        latestMovement = dir;
-
         SmoothTransient target;
         float step = 0;
         float prevValue = Mathf.Infinity;
@@ -373,6 +371,13 @@ public class ShipController : ShipMovementBase
                 prevValue = (radius.targetValue - radiusJump);
                 isHorizontalMovement = false;
                 break;
+        }
+
+        // A blocked up or down press moves nothing, so returnToPrevPos keeps undoing the last real
+        // move.
+        if (step != 0)
+        {
+            latestMovement = dir;
         }
 
         // A fresh press moves one step right away. A held press adds a step only after the ship

@@ -105,7 +105,12 @@ public class EndTests : HostTest
 		Assert.Equal("ShipHealthManager", saved.Name.LocalName);
 		Assert.Equal("false", saved.Element("isDead").Value);
 		Assert.Equal("10", saved.Element("shields").Value);
+		ShipHealthManager health = Ship.GetComponent<ShipHealthManager>();
+		health.AddShields(-6);
+		health.AddLifes(-2);
 		PersistentManager.LoadShipHealthManager();
+		Assert.Equal(10, health.shields);
+		Assert.Equal(3, health.lifes);
 		NoErrors();
 	}
 }

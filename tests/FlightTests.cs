@@ -124,8 +124,13 @@ public class FlightTests : HostTest
 	[Fact]
 	public void EnemiesCloseInDodgeAndShootAndTheirBulletsCostShields()
 	{
-		Fly("level7");
+		Fly("level7", seed: 2);
 		Do("wait 3");
+		// An enemy in a strut arm's lane, spawned after the ring, leaves that lane 1 before the arm.
+		foreach (GameObject arm in LevelObjects("03b_arm(Clone)"))
+			foreach (GameObject spawner in LevelObjects("Spawner(Clone)").Where(s => s.transform.parent == arm.transform.parent && s.transform.position.z > arm.transform.position.z))
+				foreach (GameObject e in LevelObjects("shoot_01x(Clone)").Where(e => e.transform.parent.parent == spawner.transform && Lane(e) == Lane(arm)))
+					Assert.Contains(e.GetComponent<EnemyMovementX>().coords.Keys, z => Math.Abs(z - (arm.transform.position.z - spawner.transform.position.z - 1)) < 0.01f);
 		GameObject enemy = Under(GameObject.Find("Level"), g => g.activeInHierarchy && g.GetComponent<EnemyMovementX>() != null && Lane(g) != 0)
 			.OrderByDescending(g => g.GetComponent<EnemyMovementX>().coords.Count).First();
 		EnemyMovementX path = enemy.GetComponent<EnemyMovementX>();

@@ -40,8 +40,8 @@ public abstract class HostTest
 		Start("main_menu");
 		Do("wait 2", buttons ? "click ButtonButt" : "click ButtonAkc");
 		LevelManager.setSelectedLevel(level);
-		Start("scene");
 		Do("seed " + seed);
+		Start("scene");
 	}
 
 	protected static ShipController Ship { get { return ShipController.instance; } }

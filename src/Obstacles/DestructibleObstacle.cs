@@ -87,7 +87,7 @@ namespace Obstacles
             {
                 // Ship entered the gameobject
 
-                if (!ShipHealthManager.instance.isVoid)
+                if (!ShipHealthManager.instance.isVoid && hitpoints > 0)
                 {
                     detonate();
                     // The obstacle is left alone while the ship is invulnerable.
@@ -99,7 +99,7 @@ namespace Obstacles
             {
 
                 var bullet = other.gameObject.GetComponent<Bullet>();
-                if (bullet.IsFromShip)
+                if (bullet.IsFromShip && hitpoints > 0)
                 {
 
                     // A partial hit plays the blink. A killing hit adds score, then detonates.
@@ -158,6 +158,15 @@ namespace Obstacles
             {
                 child.renderer.material = defaultMaterials[i];
                 i++;
+            }
+        }
+
+        void OnDestroy()
+        {
+            // The solid-color copies were made for this obstacle alone.
+            if (solidColorMaterials != null)
+            {
+                foreach (Material m in solidColorMaterials) Destroy(m);
             }
         }
     }
