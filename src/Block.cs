@@ -57,7 +57,7 @@ public abstract class Block : MonoBehaviour
 	{
 		GameObject bonus = InstantiateGameObject("Bonuses/" + name, zDistance, rotation);
 		// Level 0 lowers by 1.5, level 1 by 0.75, level 2 by zero.
-		float levelDist = ((3 - level) - 1) * 0.75f;
+		float levelDist = ((TunnelProperties.maxMovementLevels - level) - 1) * TunnelProperties.radiusJump;
 		bonus.transform.Translate(Vector3.down * levelDist);
 		return bonus;
 	}

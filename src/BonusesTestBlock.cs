@@ -17,7 +17,7 @@ public class BonusesTestBlock : Block
     {
         float midLenght = 8;
         float rot = Random.Range(1, 12) * 30;
-        for (float i = midLenght; i < 60; i += midLenght)
+        for (float i = midLenght; i < blockLength; i += midLenght)
         {
             AddBonus("shield_01", i, 0, rot);
             AddBonus("life_01", i, 0, rot + 180);

@@ -16,7 +16,7 @@ public class CollisionsTestBlock : Block
     {
         float midLenght = 8;
         float rot = Random.Range(1, 12) * 30;
-        for (float i = midLenght; i < 60; i += midLenght)
+        for (float i = midLenght; i < blockLength; i += midLenght)
         {
             float shift = Random.Range(1, 12) * 30;
             AddObstacle("02b", i, rot + shift);

@@ -16,7 +16,7 @@ public class DestructiblesBlock : Block
     {
         float midLenght = 4;
         float rot = Random.Range(1, 12) * 30;
-        for (float i = midLenght; i < 60; i += midLenght)
+        for (float i = midLenght; i < blockLength; i += midLenght)
         {
             rot = Random.Range(1, 12) * 30;
             AddObstacle("01a", i, rot);

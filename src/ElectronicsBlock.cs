@@ -20,7 +20,7 @@ public class ElectronicsBlock : Block
         float startDist = !IsBridge ? 3 : 5;
         // Section length 5.5 at difficulty 0 down to 2.5 at difficulty 10.
         float sectLen = (10 - difficulty) * 0.3f + 2.5f;
-        float lenght = !IsBridge ? 60 : 20;
+        float lenght = !IsBridge ? blockLength : bridgeLength;
 
         for (float curDist = startDist; curDist < lenght - startDist; curDist += sectLen)
         {

@@ -60,10 +60,10 @@ public class EnemyBlockPrototype : Block
             {
                 // Segments are at least 2 long, with a gap of 1 between them, and end at 60 at
                 // most.
-                float next = Mathf.Min(pos + Random.Range(2.0f, 60.0f), 60.0f);
+                float next = Mathf.Min(pos + Random.Range(2.0f, 60.0f), blockLength);
                 Factory.buildLongCable(pos, next, level * 30);
                 pos = next + 1;
-            } while (pos + 2.0f <= 60.0f);
+            } while (pos + 2.0f <= blockLength);
         }
     }
 

@@ -20,7 +20,7 @@ public class EngineBlock : Block
         // is built.
         float spaceBetweenStations = 1.0f / difficulty * spaceConst;
         float angleOff = 0;
-        for (float z = 0; z < 60 - spaceBetweenStations / 2; z += spaceBetweenStations)
+        for (float z = 0; z < blockLength - spaceBetweenStations / 2; z += spaceBetweenStations)
         {
             float angle = roundAngle(z * twist);
             if (Random.Range(0, 10) <= 3)

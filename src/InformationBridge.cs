@@ -30,9 +30,9 @@ public class InformationBridge : Block
 			
 			AddObstacle("03a_1", curZ2 + .5f, rot);
 			AddObstacle("03a", curZ2 + 1, rot);
-			AddObstacle("03a_2", curZ2 + 3 + 1.5f, rot);
+			AddObstacle("03a_2", curZ2 + cableLength + 1.5f, rot);
 			
-			if(obstacleProb()) AddObstacle("02b", curZ2 + 3 + 2.5f, rot);
+			if(obstacleProb()) AddObstacle("02b", curZ2 + cableLength + 2.5f, rot);
 			if(obstacleProb()) AddObstacle("01c", curZ, rot);
 			
 			if(i2 == 2)
@@ -42,7 +42,7 @@ public class InformationBridge : Block
 			}
 			++i;
 			curZ += 3.5f;
-		}while(curZ + 1.5f + 3 + margin * 2.0f / 3.0f < 17);
+		}while(curZ + 1.5f + cableLength + margin * 2.0f / 3.0f < 17);
 	}
 	
 	private void putCameras(float z, float rot)

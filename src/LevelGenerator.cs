@@ -52,7 +52,7 @@ public class LevelGenerator  {
 				blockO.name = "block" + j + " - " + block.id + " (d:" +block.difficulty+")";
 				
 				//moving zDistance
-				zDistance += 60;
+				zDistance += Block.blockLength;
 				
 				//add bridge with same alfaAngle
 				GameObject bridgeO = createBridge( alfaAngle , zDistance, metablock.bridgeDifficulty, levelInfo.bridges);
@@ -60,7 +60,7 @@ public class LevelGenerator  {
 				
 				
 				//moving zDistance by length of bridge
-				zDistance += 20; 
+				zDistance += Block.bridgeLength;
 				
 			}	//end for every block in metablock
 			
@@ -117,7 +117,7 @@ public class LevelGenerator  {
 		blockObj.AddComponent("BoxCollider");
 		BoxCollider blockCollider = blockObj.collider as BoxCollider;
 		blockCollider.isTrigger = true;
-		blockCollider.size = new Vector3 (10.0f,10.0f,60.0f);
+		blockCollider.size = new Vector3 (10.0f,10.0f,Block.blockLength);
 		blockCollider.center = new Vector3 (0,0,30);
 		
 		
@@ -149,7 +149,7 @@ public class LevelGenerator  {
 		bridgeObj.AddComponent("BoxCollider");
 		BoxCollider bridgeCollider = bridgeObj.collider as BoxCollider;
 		bridgeCollider.isTrigger = true;
-		bridgeCollider.size = new Vector3 (10.0f,10.0f,20.0f);
+		bridgeCollider.size = new Vector3 (10.0f,10.0f,Block.bridgeLength);
 		bridgeCollider.center = new Vector3 (0,0,10);
 		
 		

@@ -121,8 +121,8 @@ public class LevelInfo :System.IEquatable<LevelInfo> {
 		foreach(MetaBlock m in metablocks) {
 			overallSegments += m.blockCount;
 		}
-		// 80 units per segment, the same as the generator's 60 and 20 steps; 10 segments give 800.
-		length = overallSegments * 60 + overallSegments * 20; //block lenght + bridgelenght...
+		// 80 units per segment, the same steps the generator takes; 10 segments give 800.
+		length = overallSegments * Block.blockLength + overallSegments * Block.bridgeLength; //block lenght + bridgelenght...
 		
 	}
 	

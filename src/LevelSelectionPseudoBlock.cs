@@ -17,7 +17,7 @@ public class LevelSelectionPseudoBlock : Block
         float angle = 30;
         int level = 6;
         int curSpawnerIndex = 0;
-        for (float z = 35; z < 60 - spacing / 2; z += spacing)
+        for (float z = 35; z < blockLength - spacing / 2; z += spacing)
         {
             Factory.buildCameraRing(z, level, angle);
             angle += 30;

@@ -17,7 +17,7 @@ public class LinearProgression : Block
     {
         List<float> positions = new List<float>();
         float spawnLength = 10.0f;
-        for (float i = 0; i < 60f; i += spawnLength)
+        for (float i = 0; i < blockLength; i += spawnLength)
         {
             positions.Add(i);
             spawnLength -= 0.6f;

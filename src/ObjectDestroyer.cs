@@ -13,7 +13,7 @@ public class ObjectDestroyer : MonoBehaviour {
         Vector3 myPos = transform.position;
 
         // Removes the object once the ship is more than 60 units past it in z.
-        float maxAllowedZ = myPos.z + 33 + 27;
+        float maxAllowedZ = myPos.z + ShipHealthManager.returnDistance + 27;
 
         if (ShipController.instance.transform.position.z > maxAllowedZ) {
 

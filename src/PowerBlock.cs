@@ -19,7 +19,7 @@ public class PowerBlock : Block
         // The start offset scales with difficulty, so difficulty 0 begins at z 0.
         startDist *= difficulty / 10.0f;
 
-        float lenght = IsBridge ? 20.0f : 60.0f;
+        float lenght = IsBridge ? bridgeLength : blockLength;
 
         // Segment length 6.5 at difficulty 0 falling to 2.5 at difficulty 10.
         float seglen = (10.0f - difficulty) * 0.4f + 2.5f;

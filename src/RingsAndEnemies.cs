@@ -100,9 +100,9 @@ public class RingsAndEnemies : Block
 			Random.Range(0,12),
 			Random.Range(0,12));
 		AddObstacle("01c", pos, ret.p1 * 30);
-		// These offsets must stay equal to the 4f and the two 2-unit steps used for lasers in
+		// These offsets must stay equal to the 4f and the two laserSpace steps used for lasers in
 		// setPath.
-		AddObstacle("01c", pos+2, ret.p2 * 30);
+		AddObstacle("01c", pos+laserSpace, ret.p2 * 30);
 		AddObstacle("01c", pos+4, ret.p3 * 30);
 
 		return ret;
@@ -173,19 +173,19 @@ public class RingsAndEnemies : Block
 					}
 					break;
 				case ObstacleType.Lasers:
-					// Starts at the third laser plane (pos+4) and steps back 2 units for each
+					// Starts at the third laser plane (pos+4) and steps back laserSpace for each
 					// earlier plane.
 					float next = z - space/2 + 4f;
 					if(rotInLaser(rot, obstacles[i].p3 * 30)) {
 						ctrl.AddCoord(next+1f, 30f, 0);
 						ctrl.AddCoord(next-1f, 0, 0);
 					}
-					next -= 2;
+					next -= laserSpace;
 					if(rotInLaser(rot, obstacles[i].p2 * 30)) {
 						ctrl.AddCoord(next+1f, 30f, 0);
 						ctrl.AddCoord(next-1f, 0, 0);
 					}
-					next -= 2;
+					next -= laserSpace;
 					if(rotInLaser(rot, obstacles[i].p1 * 30)) {
 						ctrl.AddCoord(next+1f, 30f, 0);
 						ctrl.AddCoord(next-1f, 0, 0);

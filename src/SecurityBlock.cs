@@ -13,7 +13,7 @@ public class SecurityBlock : Block
 		bool rotatableLasers = difficulty >= 4;
 		float laserRotateSpeedLimit = difficulty * 7f;
 
-		for(float zPosition = 0; zPosition < 60 - spacing; zPosition += spacing) {
+		for(float zPosition = 0; zPosition < blockLength - spacing; zPosition += spacing) {
 			int rotation = Random.Range(1,12) * 30;
 			if (!rotatableLasers) {
 				AddObstacle("01c", zPosition, rotation);
@@ -29,7 +29,7 @@ public class SecurityBlock : Block
 		// Five cameras cannot divide 12 evenly, so the count jumps to six; buildCameraRing applies
 		// the same rule.
 		if (numCameras == 5) numCameras = 6;
-		for (float zPosition = spacing/2; zPosition < 60-spacing/2; zPosition += spacing)
+		for (float zPosition = spacing/2; zPosition < blockLength-spacing/2; zPosition += spacing)
 		{
 			int rotation = Random.Range(1,12) * 30;
 			Factory.buildCameraRing(zPosition, numCameras, rotation);

@@ -355,7 +355,7 @@ public class ShipController : ShipMovementBase
                 {
                     // Up makes the radius smaller. When moving up is not allowed the step stays 0
                     // and the target does not change.
-                    step = -0.75f;
+                    step = -radiusJump;
                 }
                 // prevValue is one level back, used by the held-input test below.
                 prevValue = (radius.targetValue + radiusJump);

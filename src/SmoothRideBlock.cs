@@ -15,7 +15,7 @@ public class SmoothRideBlock : Block
 		int dir = 1;
 		float zPosition = 0.0f;
 
-		while(zPosition < 60) {
+		while(zPosition < blockLength) {
 			// обновление начальной позиции
 			if(Random.Range(1,10) > 7) {
 				dir *= -1;

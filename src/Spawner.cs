@@ -35,7 +35,7 @@ public class Spawner : MonoBehaviour
 		enemy.transform.localPosition = new Vector3(0, 0, zDistance);
 		enemy.transform.Rotate(0, 0, rotation);
 		// Same level offset as Block.AddBonus.
-		float levelDist = ((3 - level) - 1) * 0.75f;
+		float levelDist = ((TunnelProperties.maxMovementLevels - level) - 1) * TunnelProperties.radiusJump;
 		enemy.transform.Translate(Vector3.down * levelDist);
 		
 		// Зарегистрируем врага в списке
@@ -66,7 +66,7 @@ public class Spawner : MonoBehaviour
 	void Update()
 	{
 		// Destroys this spawner once it is 8 units behind the ship (55-30 minus 33).
-		float oldSpawnersRemoverDist = ShipController.instance.zDistance-33;
+		float oldSpawnersRemoverDist = ShipController.instance.zDistance-ShipHealthManager.returnDistance;
 		if (transform.position.z - oldSpawnersRemoverDist < activationDistance-30)
 			Destroy(gameObject);
 

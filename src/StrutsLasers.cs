@@ -10,7 +10,7 @@ public class StrutsLasers : Block
 		// Above difficulty 9 passages shrink to 6 units.
 		if(difficulty > 9) passageWidth--;
 
-		for(float zPosition = 0; zPosition < 60; zPosition += passageWidth) {
+		for(float zPosition = 0; zPosition < blockLength; zPosition += passageWidth) {
 			int rotation = Random.Range(1,12) * 30;
 
 			// Angle rounding keeps struts on the 30-degree grid even for offsets like -90.
