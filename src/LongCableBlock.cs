@@ -30,7 +30,7 @@ public class LongCableBlock : Block
 
         // The position is reset to absolute values here and at each later section; the
         // difficulty-dependent increments above do not carry over.
-        dist2obstacle = 3 * 2;
+        dist2obstacle = 6;
         AddObstacle("02c", dist2obstacle, 0);
         dist2obstacle += 2;
         AddObstacle("04c", dist2obstacle, 30);
@@ -46,7 +46,7 @@ public class LongCableBlock : Block
         }
         // Arms added before this line share the station's z; only explicit increments move to the
         // next station.
-        dist2obstacle += 2 * 2;
+        dist2obstacle += 4;
         AddObstacle("03b", dist2obstacle, 30 * 3);
         AddObstacle("03b_arm", dist2obstacle, 30 * 5);
         AddObstacle("03b_arm", dist2obstacle, 30 * 9);
@@ -89,7 +89,7 @@ public class LongCableBlock : Block
             AddObstacle("03b_arm", dist2obstacle, 30 * 9);
         }
 
-        dist2obstacle = 18 + 18;
+        dist2obstacle = 36;
         AddObstacle("03b", dist2obstacle, 0);
         AddObstacle("03b_arm", dist2obstacle, 30 * 7);
 
@@ -98,7 +98,7 @@ public class LongCableBlock : Block
         Factory.buildLongCable(0, 9, 30 * 10);
 
         //last part
-        dist2obstacle = 19 + 19;
+        dist2obstacle = 38;
         AddObstacle("02b", dist2obstacle, 30 * 3);
         dist2obstacle += 3;
         midLen = dist2obstacle;
@@ -110,7 +110,7 @@ public class LongCableBlock : Block
         }
 
         //station with destructibles #1
-        dist2obstacle = 20 + 20;
+        dist2obstacle = 40;
         if (difficulty > 7)
         {
             AddObstacle("03b", dist2obstacle, 30 * 11);
@@ -126,7 +126,7 @@ public class LongCableBlock : Block
         }
 
         //station with destructibles #2
-        dist2obstacle = 25 + 25;
+        dist2obstacle = 50;
         AddObstacle("03b", dist2obstacle, 30 * 11);
         AddObstacle("03b_arm", dist2obstacle, 30 * 10);
         AddObstacle("03b_arm", dist2obstacle, 30 * 2);
@@ -138,7 +138,7 @@ public class LongCableBlock : Block
         }
 
         //short distracting cable
-        dist2obstacle = 28 + 28 + 1;
+        dist2obstacle = 57;
         if (difficulty > 8)
         {
             AddObstacle("03b", dist2obstacle, 30 * 11);
@@ -148,7 +148,7 @@ public class LongCableBlock : Block
         //final station
         AddObstacle("03b", 59, 30 * 10);
         // Arms every 30 degrees from 0 to 180, giving seven around the final station.
-        for (float angle = 0; angle < 21 * 10; angle += 30)
+        for (float angle = 0; angle < 210; angle += 30)
         {
             AddObstacle("03b_arm", 59, angle);
         }
