@@ -75,8 +75,8 @@ public class GUILevelSelection : MonoBehaviour
 						}
 						if (LevelManager.isLevelLocked (level)) {
 								// Drawn as a button, but its click is ignored.
-								GUI.Button (new Rect (0f, (float)(num * hh), (float)bw, (float)hh), level.originalName, buttonDisabled);
-						} else if (GUI.Button (new Rect (0f, (float)(num * hh), (float)bw, (float)hh), level.originalName, buttonFont)) {
+								GUI.Button (new Rect (0f, num * hh, bw, hh), level.originalName, buttonDisabled);
+						} else if (GUI.Button (new Rect (0f, num * hh, bw, hh), level.originalName, buttonFont)) {
 								LevelManager.setSelectedLevel (level);
 								selectedLevel = level;
 						}

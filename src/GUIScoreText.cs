@@ -13,7 +13,6 @@ public class GUIScoreText : MonoBehaviour
 		// Use this method to update the score text
 		public void updateScoreText (int score)
 		{
-				string scoreTxt = "" + score;
-				t.text = ""+scoreTxt;
+				t.text = "" + score;
 		}
 }

@@ -28,7 +28,7 @@ public class LevelInfo :System.IEquatable<LevelInfo> {
 		bridges = new System.Collections.Generic.List<string>();
 		
 		//loading xml from path
-		TextAsset textAsset = (TextAsset) Resources.Load (path) as TextAsset;
+		TextAsset textAsset = Resources.Load (path) as TextAsset;
 		// Only logs; textAsset.text on the next line then throws on a null asset.
 		if (textAsset == null) {
 			Debug.LogError("failed miserably to load xml, path: " + path);
@@ -49,19 +49,16 @@ public class LevelInfo :System.IEquatable<LevelInfo> {
 		XmlNode introNode = descrNode.SelectSingleNode ("intro");
 		XmlNode outroNode = descrNode.SelectSingleNode ("outro");
 		
-		string intro = introNode.InnerText;
-		string outro = outroNode.InnerText;
-		
-		introDescription = intro;
-		outroDescription = outro;
+		introDescription = introNode.InnerText;
+		outroDescription = outroNode.InnerText;
 		
 		//getting and settig options
 		XmlNode optionsNode = xmlDoc.SelectSingleNode("/level/options"); 
-		XmlNode numMovLvlsNode = optionsNode.SelectSingleNode("numMovementLevels") as XmlNode;
+		XmlNode numMovLvlsNode = optionsNode.SelectSingleNode("numMovementLevels");
 		string valueS = numMovLvlsNode.InnerText;
 		int numMovLvls = XmlConvert.ToInt32 (valueS);
 		
-		XmlNode shootEnableNode = optionsNode.SelectSingleNode("shootingEnabled") as XmlNode;
+		XmlNode shootEnableNode = optionsNode.SelectSingleNode("shootingEnabled");
 		string valueB = shootEnableNode.InnerText;
 		bool shootEnable = XmlConvert.ToBoolean (valueB);
 		

@@ -25,10 +25,7 @@ public class LevelStats  {
         xmlDoc.LoadXml(xmlData);
 
         XmlNode scoreNode = xmlDoc.SelectSingleNode("/stats/score");
-        string scoreText = scoreNode.InnerText;
-        int scoreInt = XmlConvert.ToInt32(scoreText);
-
-        score = scoreInt;
+        score = XmlConvert.ToInt32(scoreNode.InnerText);
     }
 
     public LevelStats() {

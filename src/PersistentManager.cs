@@ -47,8 +47,7 @@ public static class PersistentManager
             XmlReader reader = XmlReader.Create(file, settings);
             try
             {
-                T toBeLoaded = (T)serializer.Deserialize(reader);
-                return toBeLoaded;
+                return (T)serializer.Deserialize(reader);
             }
             finally
             {

@@ -130,7 +130,7 @@ public class Rings : Block
 			int skip = (Random.Range(2, 11) <= difficulty) ? 2 : 4;
 			for(int rot = Random.Range(0,2); rot < 12; rot += skip)
 			{
-				GameObject enemy = spawner.AddEnemy("shoot_01x", 0f + Random.Range(0f, space/4), 0, rot * 30f);
+				GameObject enemy = spawner.AddEnemy("shoot_01x", Random.Range(0f, space/4), 0, rot * 30f);
 				EnemyMovementX ctrl = enemy.GetComponent<EnemyMovementX>();
 				setPath(ctrl, lastObstacleIndex, rot * 30);
 			}

@@ -119,7 +119,7 @@ public class RingsAndEnemies : Block
 			int skip = (Random.Range(2, 11) <= difficulty) ? 2 : 4;
 			for(int rot = Random.Range(0,2); rot < 12; rot += skip)
 			{
-				GameObject enemy = spawner.AddEnemy("shoot_01x", 0f + Random.Range(0f, space/4), 0, rot * 30f);
+				GameObject enemy = spawner.AddEnemy("shoot_01x", Random.Range(0f, space/4), 0, rot * 30f);
 				// Enemies shoot only above difficulty 2; otherwise ShootManager keeps its prefab
 				// state.
 				if (difficulty > 2) {

@@ -25,7 +25,7 @@ public class SecurityBlock : Block
 			}
 		}
 
-		int numCameras = 1 + (int)(difficulty / 2);
+		int numCameras = 1 + difficulty / 2;
 		// Five cameras cannot divide 12 evenly, so the count jumps to six; buildCameraRing applies
 		// the same rule.
 		if (numCameras == 5) numCameras = 6;

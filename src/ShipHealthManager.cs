@@ -204,8 +204,7 @@ public class ShipHealthManager : MonoBehaviour
     public float getHealthPercent()
     {
         // The fraction of the starting 10 shields, from 0 to 1.
-        float n = (float)Mathf.Max(shields, 0) / (float)startShields;
-        return n;
+        return (float)Mathf.Max(shields, 0) / startShields;
     }
 
     void detonate()

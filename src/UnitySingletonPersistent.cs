@@ -15,7 +15,7 @@ public class UnitySingletonPersistent : MonoBehaviour {
         get {
             if (instance == null) {
                 // Falls back to a scene search, then to a hidden object created on demand.
-                instance = FindObjectOfType<UnitySingletonPersistent>() as UnitySingletonPersistent;
+                instance = FindObjectOfType<UnitySingletonPersistent>();
                 if (instance == null) {
                     GameObject go = new GameObject();
                     go.hideFlags = HideFlags.HideAndDontSave;
