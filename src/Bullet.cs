@@ -46,11 +46,11 @@ public class Bullet : MonoBehaviour {
     }
 
     private void OnTriggerEnter(Collider other) {
-        Obstacle obstaclescripte = (Obstacle)other.gameObject.GetComponent("Obstacle");
-		Bullet bulletscripte = other.gameObject.GetComponent<Bullet> ();
+        Obstacle obstacleScript = (Obstacle)other.gameObject.GetComponent("Obstacle");
+		Bullet bulletScript = other.gameObject.GetComponent<Bullet> ();
 
         // Hits on anything other than obstacles or bullets leave the bullet in flight.
-        if ((obstaclescripte != null) || (bulletscripte != null))
+        if ((obstacleScript != null) || (bulletScript != null))
 		{
             Destroy(this.gameObject);
         }

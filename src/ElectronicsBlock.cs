@@ -72,17 +72,17 @@ public class ElectronicsBlock : Block
     private void putCableDecks(float pos, float rot)
     {
         // The exclusive upper bound gives 1..2+difficulty, capped at 3 obstacles.
-        int num = Random.Range(1, 3 + difficulty);
-        if (num > 3)
+        int decks = Random.Range(1, 3 + difficulty);
+        if (decks > 3)
         {
-            num = 3;
+            decks = 3;
         }
         AddObstacle("02c", pos, rot);
-        if (num == 2)
+        if (decks == 2)
         {
             AddObstacle("02c", pos, rot + 180);
         }
-        else if (num == 3)
+        else if (decks == 3)
         {
             AddObstacle("02c", pos, rot + 120);
             AddObstacle("02c", pos, rot - 120);

@@ -16,40 +16,40 @@ public class EnemyBlockPrototype : Block
     {
         float spawnStep = 10.7f - difficulty / 1.5f;
 
-        int spufLevel = 1;
+        int freeLevel = 1;
 
         for (float z = 22; z <= 70.0f; z += spawnStep)
         {
-            Spawner spufner = CreateSpawner(z);
+            Spawner spawner = CreateSpawner(z);
 
             // Above difficulty 5, the second spawner activates at 50 and later ones at 45.
             if (z > 22 + 2.0f * spawnStep && difficulty > 5)
             {
-                spufner.activationDistance = 45;
+                spawner.activationDistance = 45;
             }
             else if (z > 22 + spawnStep && difficulty > 5)
             {
-                spufner.activationDistance = 50;
+                spawner.activationDistance = 50;
             }
 
             // Random walk kept within 0..2 by the int Range exclusive upper bounds.
-            if (spufLevel == 0)
+            if (freeLevel == 0)
             {
-                spufLevel += Random.Range(0, 2);
+                freeLevel += Random.Range(0, 2);
             }
-            else if (spufLevel == 2)
+            else if (freeLevel == 2)
             {
-                spufLevel += Random.Range(-1, 1);
+                freeLevel += Random.Range(-1, 1);
             }
             else
             {
-                spufLevel += Random.Range(-1, 2);
+                freeLevel += Random.Range(-1, 2);
             }
 
             for (int i = 0; i < 3; ++i)
             {
-                if (i == spufLevel) { continue; }
-                enemies(spufner, 0, i);
+                if (i == freeLevel) { continue; }
+                enemies(spawner, 0, i);
             }
         }
 

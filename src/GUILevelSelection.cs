@@ -66,7 +66,7 @@ public class GUILevelSelection : MonoBehaviour
 				int grect_h = (levels.Count * hh > 500) ? levels.Count * hh : 500;
 				Rect vrect = new Rect (Screen.width / 15, Screen.height / 15, gbw, Screen.height - 2 * Screen.height / 15);
 				scrollPosition = GUI.BeginScrollView (vrect, scrollPosition, new Rect (0, 0, bw, grect_h));
-				int num = 0;
+				int row = 0;
 				foreach (LevelInfo level in levels) {
 						// Green tint wraps only the selected level's button; levels are matched by
 						// originalName.
@@ -75,15 +75,15 @@ public class GUILevelSelection : MonoBehaviour
 						}
 						if (LevelManager.isLevelLocked (level)) {
 								// Drawn as a button, but its click is ignored.
-								GUI.Button (new Rect (0f, num * hh, bw, hh), level.originalName, buttonDisabled);
-						} else if (GUI.Button (new Rect (0f, num * hh, bw, hh), level.originalName, buttonFont)) {
+								GUI.Button (new Rect (0f, row * hh, bw, hh), level.originalName, buttonDisabled);
+						} else if (GUI.Button (new Rect (0f, row * hh, bw, hh), level.originalName, buttonFont)) {
 								LevelManager.setSelectedLevel (level);
 								selectedLevel = level;
 						}
 						if (level.originalName == selectedLevel.originalName) {
 								GUI.color = Color.white;
 						}
-						++num;
+						++row;
 				}
 				GUI.EndScrollView ();
 

@@ -21,21 +21,21 @@ public class InformationBridge : Block
 		int i = 0;
 		do
 		{
-			int i2 = i % 3;
+			int setIndex = i % 3;
 			// Rotation is (i%3*4 + zOff)*30, e.g. i=1 with zOff 0 gives 120 degrees.
-			float rot = (i2 * 4 + zOff) * 30;
+			float rot = (setIndex * 4 + zOff) * 30;
 			if(obstacleProb()) putCameras3x(curZ, rot);
 			else putCameras(curZ, rot);
-			float curZ2 = curZ + 1.5f;
+			float cableZ = curZ + 1.5f;
 			
-			AddObstacle("03a_1", curZ2 + .5f, rot);
-			AddObstacle("03a", curZ2 + 1, rot);
-			AddObstacle("03a_2", curZ2 + cableLength + 1.5f, rot);
+			AddObstacle("03a_1", cableZ + .5f, rot);
+			AddObstacle("03a", cableZ + 1, rot);
+			AddObstacle("03a_2", cableZ + cableLength + 1.5f, rot);
 			
-			if(obstacleProb()) AddObstacle("02b", curZ2 + cableLength + 2.5f, rot);
+			if(obstacleProb()) AddObstacle("02b", cableZ + cableLength + 2.5f, rot);
 			if(obstacleProb()) AddObstacle("01c", curZ, rot);
 			
-			if(i2 == 2)
+			if(setIndex == 2)
 			{
 				zOff += 2;
 				curZ += 4;

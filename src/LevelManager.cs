@@ -112,26 +112,26 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     private static LevelInfo getLastUnlockedLevel()
     {
-        LevelInfo unlockedLevel = null;
+        LevelInfo firstLockedLevel = null;
 
         foreach (var lvl in levelinfos)
         {
             if (isLevelLocked(lvl))
             {
-                unlockedLevel = lvl;
+                firstLockedLevel = lvl;
                 break;
             }
         }
 
         LevelInfo lastUnlocked;
 
-        if (unlockedLevel == null)
+        if (firstLockedLevel == null)
         {
             lastUnlocked = levelinfos[levelinfos.Count - 1];
         }
         else
         {
-            lastUnlocked = getPreviousLevel(unlockedLevel);
+            lastUnlocked = getPreviousLevel(firstLockedLevel);
         }
 
         return lastUnlocked;

@@ -15,15 +15,15 @@ public class LevelSelectionPseudoBlock : Block
     {
         float spacing = 10;
         float angle = 30;
-        int level = 6;
-        int curSpawnerIndex = 0;
+        int numCameras = 6;
+        int ringCount = 0;
         for (float z = 35; z < blockLength - spacing / 2; z += spacing)
         {
-            Factory.buildCameraRing(z, level, angle);
+            Factory.buildCameraRing(z, numCameras, angle);
             angle += 30;
-            ++curSpawnerIndex;
+            ++ringCount;
             // The break caps the output at two rings even though the loop bound would allow z 55.
-            if (curSpawnerIndex > 1)
+            if (ringCount > 1)
             {
                 break;
             }

@@ -46,7 +46,7 @@ public class UnitySingletonPersistent : MonoBehaviour {
         if (!PlayerPrefs.HasKey(getGameInitializedKey())) {
             Debug.Log("Launching game for the first time");
             initializeGameFirstTime();
-            setgetGameInitialized();
+            setGameInitialized();
         } else {
             Debug.Log("regular launch");
             initializeGame();
@@ -62,7 +62,7 @@ public class UnitySingletonPersistent : MonoBehaviour {
     private void initializeGame() {
     }
     
-    private void setgetGameInitialized(){
+    private void setGameInitialized(){
         PlayerPrefs.SetInt(getGameInitializedKey(), 1);
     }
 

@@ -10,19 +10,19 @@ public class soundMusicButtonsSpriteSwitcher : MonoBehaviour {
 	void Start () {
 
 
-		GameObject buttonSoundDisabledObj = GameObject.Find ("ButtonSound");
-		GameObject buttonMusicDisabledObj = GameObject.Find ("ButtonMusic");
+		GameObject buttonSoundObj = GameObject.Find ("ButtonSound");
+		GameObject buttonMusicObj = GameObject.Find ("ButtonMusic");
 
 		// The buttons may not exist yet when this Start runs; checking again after 0.1 seconds
 		// gives them time to appear.
-		if(buttonSoundDisabledObj == null || buttonMusicDisabledObj == null) {
+		if(buttonSoundObj == null || buttonMusicObj == null) {
 			//delayed check...
 			Invoke("delayedStart", 0.1f);
 			return;
 		}
 
-		buttonSoundDisabledImage = buttonSoundDisabledObj.transform.FindChild ("disabledImage").gameObject;
-		buttonMusicDisabledImage = buttonMusicDisabledObj.transform.FindChild ("disabledImage").gameObject;
+		buttonSoundDisabledImage = buttonSoundObj.transform.FindChild ("disabledImage").gameObject;
+		buttonMusicDisabledImage = buttonMusicObj.transform.FindChild ("disabledImage").gameObject;
 		
 		// A missing child would already throw inside FindChild(...).gameObject, so this branch
 		// only runs if gameObject itself comes back null.
